@@ -162,7 +162,7 @@ namespace UDRCSystem
                 buttonClientScan.Enabled = true;
                 buttonInqueryFileInfo.Enabled = true;
                 buttonUpdateFileToDevice.Enabled = true;
-                buttonUpdateFileToDevice.Text = "更新设备文件";
+                buttonUpdateFileToDevice.Text = "更新广告机文件";
             }
         }
 

@@ -164,10 +164,23 @@ namespace UDRCSystem
 
         private void UDRC_Inquery()
         {
-            Directory.CreateDirectory(filePath);
-            serverFiles = new DirectoryInfo(filePath).GetFiles().OrderBy(f => f.Name).ToArray();
+            UDRC_LoadServerFiles();
             foreach (UDClient c in clientList.Where(x => x.flag_present).ToList())
                 UDRC_InqueryClient(c);
+        }
+
+        private void UDRC_LoadServerFiles()
+        {
+            Directory.CreateDirectory(filePath);
+            List<string> oldNames = serverFiles.Select(f => f.Name).ToList();
+            serverFiles = new DirectoryInfo(filePath).GetFiles().OrderBy(f => f.Name).ToArray();
+            // Each file keeps its tick when files come and go in the server folder.
+            foreach (UDClient c in clientList)
+                c.fileChecked = serverFiles.Select(f =>
+                {
+                    int k = oldNames.IndexOf(f.Name);
+                    return k >= 0 && k < c.fileChecked.Count ? c.fileChecked[k] : bSelectAll;
+                }).ToList();
         }
 
         private static string fileVersion(FileInfo f)
@@ -241,7 +254,6 @@ namespace UDRCSystem
 
             c.devFileNameList = names;
             c.devFileVerList = vers;
-            while (c.fileChecked.Count < serverFiles.Length) c.fileChecked.Add(bSelectAll);
             UDRC_CheckFileList(c);
 
             List<object[]> rows = new List<object[]>();
@@ -265,14 +277,11 @@ namespace UDRCSystem
         {
             try
             {
+                UDRC_LoadServerFiles();
                 foreach (UDClient c in clientList.Where(x => x.flag_present).ToList())
                 {
-                    // A machine without a table yet is queried first.
-                    if (c.fileChecked.Count < serverFiles.Length || serverFiles.Length == 0)
-                    {
-                        if (serverFiles.Length == 0) UDRC_Inquery();
-                        if (!c.flag_present || !UDRC_InqueryClient(c)) continue;
-                    }
+                    // Each machine is queried first, so its table lists the files about to be sent.
+                    if (!UDRC_InqueryClient(c)) continue;
 
                     long bytes = 0;
                     DateTime t0 = DateTime.Now;

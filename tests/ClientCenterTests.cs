@@ -189,7 +189,9 @@ namespace UDRCSystem.Tests
             center.ClientCenter_UpdateFileCheckStatus("2,0");
             Assert.True((bool)Table(0).Rows[0]["选择"]);
 
+            ServerFile("0.txt", 5);
             Press("buttonUpdateFileToDevice");
+            Assert.True(File.Exists(OnMachine(0, "0.txt")));
             Assert.True(File.Exists(OnMachine(0, "a.mp4")));
             Assert.False(File.Exists(OnMachine(0, "b.jpg")));
             Assert.True(File.Exists(OnMachine(1, "b.jpg")));
