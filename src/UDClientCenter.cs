@@ -23,7 +23,7 @@ namespace UDRCSystem
 {
     public class UDClientCenter
     {
-        public enum MachineState { State_Idle, State_Scan, State_Inquery, State_Update }
+        public enum MachineState { State_Scan, State_Inquery, State_Update }
 
         /// <summary>
         /// Raised by 管理中心 to stop a file update between blocks; the update clears it when it ends.
@@ -34,7 +34,7 @@ namespace UDRCSystem
         private Thread thread;
         private volatile bool bRunning = false;
         private readonly AutoResetEvent evState = new AutoResetEvent(false);
-        private MachineState state = MachineState.State_Idle;
+        private MachineState state;
         private string filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ServerFiles");
         private FileInfo[] serverFiles = new FileInfo[0];
         private readonly List<UDClient> clientList = new List<UDClient>();
@@ -99,7 +99,6 @@ namespace UDRCSystem
                 {
                     logMsg("错误: " + ex.Message);
                 }
-                state = MachineState.State_Idle;
                 if (bRunning) post(o => FormClientCenter.g_FormClientCenter.ClientCenter_UpdateEventStatus(o));
             }
         }
