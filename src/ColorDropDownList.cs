@@ -36,13 +36,14 @@ namespace UDRCSystem
             Rectangle r = new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Width - 4, e.Bounds.Height - 2);
             Brush b = new SolidBrush(c);
 
-            e.Graphics.DrawRectangle(new Pen(Color.Black), r);
+            e.Graphics.DrawRectangle(Pens.Black, r);
             // The fill starts one pixel in so it leaves the outline visible.
             r.X += 1;
             r.Y += 1;
             r.Width -= 1;
             r.Height -= 1;
             e.Graphics.FillRectangle(b, r);
+            b.Dispose();
 
         }
 

@@ -177,24 +177,24 @@ namespace UDRCSystem
 
                     oleDbDataAdapter.SelectCommand = new OleDbCommand(string.Format(sSheetQuery, sSheetName), oleDbConnection);
                     DataSet dsItem = new DataSet();
-                    oleDbDataAdapter.Fill(dsItem);
-                    // A DataTable can belong to only one DataSet, so the filled table is copied
-                    // out of dsItem before being added to ds.
+                    oleDbDataAdapter.Fill(dsItem, sSheetName);
+                    // A DataTable can belong to only one DataSet, so the filled table, named after
+                    // its sheet, is copied out of dsItem before being added to ds.
                     ds.Tables.Add(dsItem.Tables[0].Copy());
                 }
 
             }
             catch (Exception e)
             {
-
+                throw;
             }
             finally
             {
                 //关闭连接
-                if (oleDbConnection.State == ConnectionState.Open)
+                if (oleDbConnection != null && oleDbConnection.State == ConnectionState.Open)
                 {
                     oleDbConnection.Close();
-                    oleDbDataAdapter.Dispose();
+                    if (oleDbDataAdapter != null) oleDbDataAdapter.Dispose();
                     oleDbConnection.Dispose();
                 }
             }
@@ -215,44 +215,50 @@ namespace UDRCSystem
             
             DataSet DS = null;
             var excelApp = new Application();
-            Workbook workBook = excelApp.Workbooks.Open(filePath,
-                Type.Missing, Type.Missing, Type.Missing,
-                Type.Missing, Type.Missing, Type.Missing,
-                Type.Missing, Type.Missing, Type.Missing,
-                Type.Missing, Type.Missing, Type.Missing,
-                Type.Missing, Type.Missing);
-            object unknow = Type.Missing;
-            object fileType = XlFileFormat.xlWorkbookNormal;
-
-            Worksheet workSheet = (Worksheet)workBook.Sheets[1];
-
-            DS = new DataSet();
-            DS.Tables.Add();
-
-            // UsedRange is read again on every pass, so each check is another call into Excel.
-            for (int i = 0; i < workSheet.UsedRange.Columns.Count; ++i)
+            try
             {
+                Workbook workBook = excelApp.Workbooks.Open(filePath,
+                    Type.Missing, Type.Missing, Type.Missing,
+                    Type.Missing, Type.Missing, Type.Missing,
+                    Type.Missing, Type.Missing, Type.Missing,
+                    Type.Missing, Type.Missing, Type.Missing,
+                    Type.Missing, Type.Missing);
+                object unknow = Type.Missing;
+                object fileType = XlFileFormat.xlWorkbookNormal;
 
-                Range rng = (Range)workSheet.Cells[1, i + 1];
-                DS.Tables[0].Columns.Add(rng.get_Value(Type.Missing), typeof(string));
-                 
-            }
+                Worksheet workSheet = (Worksheet)workBook.Sheets[1];
 
-            for (int m = 2; m <= workSheet.UsedRange.Rows.Count; ++m)
-            {
-                DataRow dr = DS.Tables[0].NewRow();
-                for (int n = 0; n < workSheet.UsedRange.Columns.Count; n++)
+                DS = new DataSet();
+                DS.Tables.Add();
+
+                // UsedRange is read again on every pass, so each check is another call into Excel.
+                for (int i = 0; i < workSheet.UsedRange.Columns.Count; ++i)
                 {
-                    Range rng = (Range)workSheet.Cells[m, n + 1]; //[row,col]  
-                    dr[n] = rng.get_Value(Type.Missing);
+
+                    Range rng = (Range)workSheet.Cells[1, i + 1];
+                    DS.Tables[0].Columns.Add(rng.get_Value(Type.Missing), typeof(string));
+                 
                 }
-                DS.Tables[0].Rows.Add(dr);
 
-                MDIParent.g_FormMain.updateProcessBar(m);
+                for (int m = 2; m <= workSheet.UsedRange.Rows.Count; ++m)
+                {
+                    DataRow dr = DS.Tables[0].NewRow();
+                    for (int n = 0; n < workSheet.UsedRange.Columns.Count; n++)
+                    {
+                        Range rng = (Range)workSheet.Cells[m, n + 1]; //[row,col]  
+                        dr[n] = rng.get_Value(Type.Missing);
+                    }
+                    DS.Tables[0].Rows.Add(dr);
+
+                    MDIParent.g_FormMain.updateProcessBar(m);
+                }
+
+                workBook.Close(unknow, unknow, unknow);
             }
-
-            workBook.Close(unknow, unknow, unknow);
-            excelApp.Quit();
+            finally
+            {
+                excelApp.Quit();
+            }
 
 
             return DS;
@@ -273,35 +279,39 @@ namespace UDRCSystem
 
             var ExcelApp = new Application();
 
-            Workbook BookObj = ExcelApp.Workbooks.Add(Missing.Value);
-
-            object unknow = Type.Missing;
-            object fileType = XlFileFormat.xlWorkbookNormal;
-
-            Worksheet worksheet = (Worksheet)BookObj.Sheets[1];
-            for (int i = 0; i < ds.Tables[0].Columns.Count; ++i)
+            try
             {
-                worksheet.Cells[1, i + 1] = ds.Tables[0].Columns[i].ColumnName;
+                Workbook BookObj = ExcelApp.Workbooks.Add(Missing.Value);
 
-            }
+                object unknow = Type.Missing;
+                object fileType = XlFileFormat.xlWorkbookNormal;
 
-            for (int m = 0; m < ds.Tables[0].Rows.Count; ++m)
-            {
-                for (int n = 0; n < ds.Tables[0].Columns.Count; n++)
+                Worksheet worksheet = (Worksheet)BookObj.Sheets[1];
+                for (int i = 0; i < ds.Tables[0].Columns.Count; ++i)
                 {
-                    worksheet.Cells[m + 2, n + 1] = ds.Tables[0].Rows[m][n];
+                    worksheet.Cells[1, i + 1] = ds.Tables[0].Columns[i].ColumnName;
+
                 }
 
-                MDIParent.g_FormMain.updateProcessBar(m);
+                for (int m = 0; m < ds.Tables[0].Rows.Count; ++m)
+                {
+                    for (int n = 0; n < ds.Tables[0].Columns.Count; n++)
+                    {
+                        worksheet.Cells[m + 2, n + 1] = ds.Tables[0].Rows[m][n];
+                    }
+
+                    MDIParent.g_FormMain.updateProcessBar(m);
+                }
+
+                BookObj.SaveAs(
+                    ObjFile, unknow, unknow, unknow, unknow, unknow, XlSaveAsAccessMode.xlExclusive, unknow, unknow, unknow, unknow, unknow);
+
+                BookObj.Close(unknow, unknow, unknow);
             }
-
-            BookObj.SaveAs(
-                ObjFile, unknow, unknow, unknow, unknow, unknow, XlSaveAsAccessMode.xlExclusive, unknow, unknow, unknow, unknow, unknow);
-
-            BookObj.Close(unknow, unknow, unknow);
-
-
-            ExcelApp.Quit();
+            finally
+            {
+                ExcelApp.Quit();
+            }
 
             return true;
 
@@ -358,65 +368,69 @@ namespace UDRCSystem
 
             var ExcelApp = new Application();
 
-            Workbook BookObj = ExcelApp.Workbooks.Add(Missing.Value);
+            try
+            {
+                Workbook BookObj = ExcelApp.Workbooks.Add(Missing.Value);
 
-            object unknow = Type.Missing;
-            object fileType = XlFileFormat.xlWorkbookNormal;
+                object unknow = Type.Missing;
+                object fileType = XlFileFormat.xlWorkbookNormal;
 
-            Worksheet worksheet = (Worksheet)BookObj.Sheets[1];
+                Worksheet worksheet = (Worksheet)BookObj.Sheets[1];
 
-            // The title is merged across A1:F1, the same six columns as the table header in row
-            // 11.
-            Range usedRange = ((_Worksheet)worksheet).get_Range("A1", "F1");
-            usedRange.Merge(0);
-            usedRange.Value2 = "首件检测报告";
-            usedRange.RowHeight = 45;
-            usedRange.HorizontalAlignment = XlHAlign.xlHAlignCenter;
-            usedRange.VerticalAlignment = XlVAlign.xlVAlignCenter;
+                // The title is merged across A1:F1, the same six columns as the table header in row
+                // 11.
+                Range usedRange = ((_Worksheet)worksheet).get_Range("A1", "F1");
+                usedRange.Merge(0);
+                usedRange.Value2 = "首件检测报告";
+                usedRange.RowHeight = 45;
+                usedRange.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                usedRange.VerticalAlignment = XlVAlign.xlVAlignCenter;
 
-            usedRange.Font.Bold = true;
-            usedRange.Font.Size = 22;
+                usedRange.Font.Bold = true;
+                usedRange.Font.Size = 22;
 
-            //检测报头部分
-            worksheet.Cells[2, 1] = "样品型号：";
-            // Labels sit in columns 1, 3 and 5, which leaves columns 2, 4 and 6 for the values.
-            worksheet.Cells[2, 3] = "客户名称：";
-            worksheet.Cells[2, 5] = "订单编号：";
-            worksheet.Cells[3, 1] = "批次数量：";
-            worksheet.Cells[3, 3] = "检验员：";
-            worksheet.Cells[3, 5] = "生成日期：";
-            worksheet.Cells[4, 1] = "公司名称：";
-            worksheet.Cells[4, 3] = "BOM 版本：";
-            worksheet.Cells[4, 5] = "生产线别：";
-            worksheet.Cells[5, 1] = "测试日期：";
-            worksheet.Cells[5, 3] = "测试时间：";
-            worksheet.Cells[5, 5] = "测试用时：";
-            worksheet.Cells[6, 1] = "检测总数：";
-            worksheet.Cells[6, 3] = "未检测：";
-            worksheet.Cells[6, 5] = "通过率：";
-            worksheet.Cells[7, 1] = "板面：";
-            worksheet.Cells[7, 3] = "结论：";
+                //检测报头部分
+                worksheet.Cells[2, 1] = "样品型号：";
+                // Labels sit in columns 1, 3 and 5, which leaves columns 2, 4 and 6 for the values.
+                worksheet.Cells[2, 3] = "客户名称：";
+                worksheet.Cells[2, 5] = "订单编号：";
+                worksheet.Cells[3, 1] = "批次数量：";
+                worksheet.Cells[3, 3] = "检验员：";
+                worksheet.Cells[3, 5] = "生成日期：";
+                worksheet.Cells[4, 1] = "公司名称：";
+                worksheet.Cells[4, 3] = "BOM 版本：";
+                worksheet.Cells[4, 5] = "生产线别：";
+                worksheet.Cells[5, 1] = "测试日期：";
+                worksheet.Cells[5, 3] = "测试时间：";
+                worksheet.Cells[5, 5] = "测试用时：";
+                worksheet.Cells[6, 1] = "检测总数：";
+                worksheet.Cells[6, 3] = "未检测：";
+                worksheet.Cells[6, 5] = "通过率：";
+                worksheet.Cells[7, 1] = "板面：";
+                worksheet.Cells[7, 3] = "结论：";
 
-            //检测报告主体部分
-            worksheet.Cells[11, 1] = "序号";
-            worksheet.Cells[11, 2] = "元件位号";
-            worksheet.Cells[11, 3] = "元件料号";
-            worksheet.Cells[11, 4] = "元件规格";
-            worksheet.Cells[11, 5] = "LCR测试值";
-            worksheet.Cells[11, 6] = "测试结果";
-
-
-            // 格式调整
-            worksheet.Cells.Columns.AutoFit();
+                //检测报告主体部分
+                worksheet.Cells[11, 1] = "序号";
+                worksheet.Cells[11, 2] = "元件位号";
+                worksheet.Cells[11, 3] = "元件料号";
+                worksheet.Cells[11, 4] = "元件规格";
+                worksheet.Cells[11, 5] = "LCR测试值";
+                worksheet.Cells[11, 6] = "测试结果";
 
 
-            BookObj.SaveAs(
-                ObjFile, unknow, unknow, unknow, unknow, unknow, XlSaveAsAccessMode.xlExclusive, unknow, unknow, unknow, unknow, unknow);
-
-            BookObj.Close(unknow, unknow, unknow);
+                // 格式调整
+                worksheet.Cells.Columns.AutoFit();
 
 
-            ExcelApp.Quit();
+                BookObj.SaveAs(
+                    ObjFile, unknow, unknow, unknow, unknow, unknow, XlSaveAsAccessMode.xlExclusive, unknow, unknow, unknow, unknow, unknow);
+
+                BookObj.Close(unknow, unknow, unknow);
+            }
+            finally
+            {
+                ExcelApp.Quit();
+            }
         }
     }
     class LogFile

@@ -180,7 +180,7 @@ namespace UDRCSystem
                 f = frmClientList[b[3]];
                 f.ShowIcon = false;
                 f.FormBorderStyle = FormBorderStyle.FixedSingle;
-                f.Width = splitContainerClientCenter.Panel2.DisplayRectangle.Width;                
+                f.Width = splitContainerClientCenter.Panel1.DisplayRectangle.Width;                
                 f.Text = "";
                 f.ControlBox = false;
                 // TopLevel must be false before Parent is set, because a top-level form cannot be
