@@ -26,7 +26,7 @@ namespace UDRCSystem
         string[] Provider_Ace_OleDbs = new string[5];
         string[] Property_Ace_OleDbs = new string[5];
         [DllImport("User32.dll", EntryPoint = "GetWindowThreadProcessId", CharSet = CharSet.Auto)]
-        public static extern int GetWindowThreadProcessId(nint hwnd, out int ID);
+        public static extern int GetWindowThreadProcessId(IntPtr hwnd, out int ID);
 
         /// <summary>
         /// Checks which OLE DB providers are registered on this machine, so the loaders can pick a
@@ -326,7 +326,7 @@ namespace UDRCSystem
             if (excel != null)
             {
                 //创建一个指向非托管对象的指针
-                nint excelBaseIntPrt = new nint(excel.Hwnd);
+                IntPtr excelBaseIntPrt = new IntPtr(excel.Hwnd);
                 //声明一个变量用于存储Excel进程的ID
                 int processID = 0;
                 //获取相关的进程ID到processID变量中
