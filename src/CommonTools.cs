@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
 using Application = Microsoft.Office.Interop.Excel.Application;
-using Exception = System.Exception;
 
 
 namespace UDRCSystem
@@ -42,7 +41,6 @@ namespace UDRCSystem
             {
                 for (int i = 0; i < dt.FieldCount; i++)
                 {
-                    string jj=dt.GetValue(i).ToString();
                     // Only the SOURCES_NAME column holds the provider name; the other columns of
                     // the enumerator rows are ignored.
                     if(dt.GetName(i)== "SOURCES_NAME")
@@ -184,10 +182,6 @@ namespace UDRCSystem
                 }
 
             }
-            catch (Exception e)
-            {
-                throw;
-            }
             finally
             {
                 //关闭连接
@@ -224,7 +218,6 @@ namespace UDRCSystem
                     Type.Missing, Type.Missing, Type.Missing,
                     Type.Missing, Type.Missing);
                 object unknow = Type.Missing;
-                object fileType = XlFileFormat.xlWorkbookNormal;
 
                 Worksheet workSheet = (Worksheet)workBook.Sheets[1];
 
@@ -271,10 +264,10 @@ namespace UDRCSystem
         public bool SaveToExcelFile(DataSet ds, string filePath)
         {
             object ObjFile = filePath;
-            if (File.Exists((string)ObjFile))
+            if (File.Exists(filePath))
             {
                 // An existing file is removed first so SaveAs writes a new file in its place.
-                File.Delete((string)ObjFile);
+                File.Delete(filePath);
             }
 
             var ExcelApp = new Application();
@@ -284,7 +277,6 @@ namespace UDRCSystem
                 Workbook BookObj = ExcelApp.Workbooks.Add(Missing.Value);
 
                 object unknow = Type.Missing;
-                object fileType = XlFileFormat.xlWorkbookNormal;
 
                 Worksheet worksheet = (Worksheet)BookObj.Sheets[1];
                 for (int i = 0; i < ds.Tables[0].Columns.Count; ++i)
@@ -359,7 +351,7 @@ namespace UDRCSystem
         public static void createReportTemplate(string filePath)
         {
             object ObjFile = filePath;
-            if (File.Exists((string)ObjFile))
+            if (File.Exists(filePath))
             {
                 return;
 
@@ -373,13 +365,12 @@ namespace UDRCSystem
                 Workbook BookObj = ExcelApp.Workbooks.Add(Missing.Value);
 
                 object unknow = Type.Missing;
-                object fileType = XlFileFormat.xlWorkbookNormal;
 
                 Worksheet worksheet = (Worksheet)BookObj.Sheets[1];
 
                 // The title is merged across A1:F1, the same six columns as the table header in row
                 // 11.
-                Range usedRange = ((_Worksheet)worksheet).get_Range("A1", "F1");
+                Range usedRange = worksheet.get_Range("A1", "F1");
                 usedRange.Merge(0);
                 usedRange.Value2 = "首件检测报告";
                 usedRange.RowHeight = 45;

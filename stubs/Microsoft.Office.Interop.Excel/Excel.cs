@@ -7,7 +7,6 @@ using OfficeOpenXml.Style;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public enum XlFileFormat { xlWorkbookNormal = -4143 }
     public enum XlSaveAsAccessMode { xlExclusive = 3 }
     public enum XlHAlign { xlHAlignCenter = -4108 }
     public enum XlVAlign { xlVAlignCenter = -4108 }
@@ -60,12 +59,7 @@ namespace Microsoft.Office.Interop.Excel
         public object this[object Index] { get { return new Worksheet(package.Workbook.Worksheets[Convert.ToInt32(Index)]); } }
     }
 
-    public interface _Worksheet
-    {
-        Range get_Range(object Cell1, object Cell2);
-    }
-
-    public class Worksheet : _Worksheet
+    public class Worksheet
     {
         private readonly ExcelWorksheet sheet;
         public Worksheet(ExcelWorksheet sheet) { this.sheet = sheet; }
