@@ -34,24 +34,24 @@ namespace UDRCSystem
         public Excel()
         {
 
-            System.Data.OleDb.OleDbDataReader dt = System.Data.OleDb.OleDbEnumerator.GetRootEnumerator();
+            System.Data.OleDb.OleDbDataReader reader = System.Data.OleDb.OleDbEnumerator.GetRootEnumerator();
 
             List<string> providerList = new List<string>();
-            while (dt.Read())
+            while (reader.Read())
             {
-                for (int i = 0; i < dt.FieldCount; i++)
+                for (int i = 0; i < reader.FieldCount; i++)
                 {
                     // Only the SOURCES_NAME column holds the provider name; the other columns of
                     // the enumerator rows are ignored.
-                    if(dt.GetName(i)== "SOURCES_NAME")
+                    if(reader.GetName(i)== "SOURCES_NAME")
                     {
-                        providerList.Add(dt.GetValue(i).ToString());
+                        providerList.Add(reader.GetValue(i).ToString());
                     }
                 }
 
             }
 
-            dt.Close();
+            reader.Close();
 
             for(int i=0;i<providerList.Count;i++)
             {
@@ -98,7 +98,7 @@ namespace UDRCSystem
 
             // The slot order sets the preference: ACE 16.0 first, then 14.0, 12.0, 10.0 and 8.0.
             // The first installed version wins, and if none is found the ACE fields stay null.
-            for(int i=0;i<5;i++)
+            for(int i=0;i<Provider_Ace_OleDbs.Length;i++)
             {
                 if (Provider_Ace_OleDbs[i]!=null)
                 {

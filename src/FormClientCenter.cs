@@ -203,7 +203,7 @@ namespace UDRCSystem
         }
         public void ClientCenter_RemoveAllClients()
         {
-            for(int i=0;i<256;i++)
+            for(int i=0;i<frmClientList.Length;i++)
             {
                 if (frmClientList[i] != null)
                 {
