@@ -263,7 +263,6 @@ namespace UDRCSystem
         /// </summary>
         public bool SaveToExcelFile(DataSet ds, string filePath)
         {
-            object ObjFile = filePath;
             if (File.Exists(filePath))
             {
                 // An existing file is removed first so SaveAs writes a new file in its place.
@@ -296,7 +295,7 @@ namespace UDRCSystem
                 }
 
                 BookObj.SaveAs(
-                    ObjFile, unknow, unknow, unknow, unknow, unknow, XlSaveAsAccessMode.xlExclusive, unknow, unknow, unknow, unknow, unknow);
+                    filePath, unknow, unknow, unknow, unknow, unknow, XlSaveAsAccessMode.xlExclusive, unknow, unknow, unknow, unknow, unknow);
 
                 BookObj.Close(unknow, unknow, unknow);
             }
@@ -350,7 +349,6 @@ namespace UDRCSystem
         /// </summary>
         public static void createReportTemplate(string filePath)
         {
-            object ObjFile = filePath;
             if (File.Exists(filePath))
             {
                 return;
@@ -414,7 +412,7 @@ namespace UDRCSystem
 
 
                 BookObj.SaveAs(
-                    ObjFile, unknow, unknow, unknow, unknow, unknow, XlSaveAsAccessMode.xlExclusive, unknow, unknow, unknow, unknow, unknow);
+                    filePath, unknow, unknow, unknow, unknow, unknow, XlSaveAsAccessMode.xlExclusive, unknow, unknow, unknow, unknow, unknow);
 
                 BookObj.Close(unknow, unknow, unknow);
             }
